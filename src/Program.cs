@@ -34,12 +34,10 @@ namespace ByteHex2BinApplication
         {
             StreamReader sr; FileStream br; 
 
-            // The output file is created before the input is opened, so an existing output is
-            // emptied even if the input cannot be read.
+            sr = File.OpenText(args[(int)InputArguments.CHECKSUM_BHEX_FNAME]);
+
             br = new FileStream(args[(int)InputArguments.CHECKSUM_BIN_FNAME],
                             FileMode.Create, FileAccess.Write);
-
-            sr = File.OpenText(args[(int)InputArguments.CHECKSUM_BHEX_FNAME]);
 
             int [] symbol_as_nibble = {0,0};
             int [] hex_ascii_code   = {0,0};
@@ -64,8 +62,7 @@ namespace ByteHex2BinApplication
 
 
             Console.Write(count); Console.WriteLine(": bytes were converted to binary file");
-            // This prints 1048576 whatever the input size.
-            Console.Write(0x000100000);//The natural file size rounded to the next 1MB
+            Console.Write((count + 0x0000FFFFF) / 0x000100000 * 0x000100000);//The natural file size rounded to the next 1MB
             Console.WriteLine(": is  the expected file size");
 
             br.Close();
