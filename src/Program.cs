@@ -38,6 +38,7 @@ namespace ByteHex2BinApplication
 
             br = new FileStream(args[(int)InputArguments.CHECKSUM_BIN_FNAME],
                             FileMode.Create, FileAccess.Write);
+            using StreamReader sr_closer = sr; using FileStream br_closer = br;//Closed on any exit, so what was written is kept
 
             int [] symbol_as_nibble = {0,0};
             int [] hex_ascii_code   = {0,0};
@@ -46,10 +47,11 @@ namespace ByteHex2BinApplication
             String line;
             for(count =0; (line = sr.ReadLine()) != null; count++)//Loop over HEX file
             {
+                if (line.Length < 2) { count--; continue; }//A line too short to hold a byte is skipped
                 for (i = 0; i < 2; i++) 
                 {
                   // Only the first two characters are read, so anything after them on a line is
-                  // ignored, and a line shorter than two characters throws.
+                  // ignored.
                   hex_ascii_code[i] = (int)line[i];
                   symbol_as_nibble[i]= nibble_hex_ascii_code_2_number(hex_ascii_code[i]);
                 } 

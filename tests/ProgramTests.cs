@@ -23,7 +23,7 @@ public class ProgramTests : IDisposable
     [Fact]
     public void ConvertsEachLineToOneByte()
     {
-        File.WriteAllText(input, "09\nAF\nbc\n7e and more\n");
+        File.WriteAllText(input, "09\nAF\n\nbc\n7\n7e and more\n\n");
         Assert.Equal("4: bytes were converted to binary file\n1048576: is  the expected file size\n", Run(input, output));
         Assert.Equal(new byte[] { 0x09, 0xAF, 0xBC, 0x7E }, File.ReadAllBytes(output));
     }
