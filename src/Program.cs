@@ -52,7 +52,7 @@ namespace ByteHex2BinApplication
                 {
                   // Only the first two characters are read, so anything after them on a line is
                   // ignored.
-                  hex_ascii_code[i] = (int)line[i];
+                  hex_ascii_code[i] = line[i];
                   symbol_as_nibble[i]= nibble_hex_ascii_code_2_number(hex_ascii_code[i]);
                 } 
 
